@@ -9,7 +9,7 @@ namespace MVCGeneratorXMLXML
     /// One column's settings as stored in the XML file. Every value is kept as a string and starts
     /// empty, so a missing attribute reads back as "".
     /// </summary>
-    public class Column
+    public partial class Column
     {
         String FieldName_;
         String DataType_;
@@ -99,7 +99,7 @@ namespace MVCGeneratorXMLXML
     /// Root of the saved settings: one global AddLinkToViewIndex value plus the settings for each
     /// entity type.
     /// </summary>
-    public class MVCGeneratorXML
+    public partial class MVCGeneratorXML
     {
         // Add the Link to the Generatred MVC files
         String AddLinkToViewIndex_;
@@ -253,7 +253,7 @@ namespace MVCGeneratorXMLXML
     /// Settings for one entity type, found by project, entity container and entity type name, with
     /// its column list in file order.
     /// </summary>
-    public class MVCGeneratorXMLEntityTypes
+    public partial class MVCGeneratorXMLEntityTypes
     {
         String Project_;
         String EntityContainer_;
