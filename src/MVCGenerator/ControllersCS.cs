@@ -447,7 +447,9 @@ namespace MVCGenerator
                                 sb.AppendLine("//The linked column can be null, if the linked column is null show null, otherwise show the value");
                                 sb.AppendStart();
                                 sb.Append(PropertyClassName + "CreateOrEdit.DDL" + Choice.ColumnName + " = ");
-                                sb.Append("(SingleItem." + Choice.ColumnName + " == null ? new Nullable<" + Basics.GetDataTypeFromTableNameColumnName(Choice.PrimaryTable, Choice.PrimaryKey, SelectedEntitySet) + ">()");
+                                // A String key is a reference type, so null needs no Nullable wrapper.
+                                string KeyDataType = Basics.GetDataTypeFromTableNameColumnName(Choice.PrimaryTable, Choice.PrimaryKey, SelectedEntitySet);
+                                sb.Append("(SingleItem." + Choice.ColumnName + " == null ? " + (KeyDataType == "String" ? "null" : "new Nullable<" + KeyDataType + ">()"));
                                 sb.Append(" : SingleItem." + Choice.ColumnName);
                             }
                             else

@@ -351,7 +351,7 @@ namespace MVCGenerator
                 }
                                 
                 // build any needed keys
-                if (Basics.IsNull(_Row.Cells[GridChoiceCells.LinkedTableColumnIndex].Value))
+                if (Basics.IsNull(_Row.Cells[GridChoiceCells.LinkedTableColumnIndex].Value) || _LinkTable == "")
                 {
 
                 }
@@ -1003,7 +1003,9 @@ namespace MVCGenerator
                         // navigation names.
                         LinkedTable.Items.Add(_NavigationProperty.Name);
 
-                        LinkedTable.Value = _NavigationProperty.Name;
+                        // A saved blank choice means no lookup, and it stays blank.
+                        bool SavedBlank = _CurrentSettingsEntityType != null && _CurrentSettingsColumn != null && _CurrentSettingsColumn.ComboBoxColumn == "";
+                        LinkedTable.Value = SavedBlank ? "" : _NavigationProperty.Name;
 
                         ((grd.Rows[_rowIndex].Cells[GridChoiceCells.KeyColumnIndex] as DataGridViewTextBoxCell)).Value = _NavigationProperty.Association.ReferentialConstraint.Principal.PropertyRefs[0].Name;
 
@@ -1394,7 +1396,7 @@ namespace MVCGenerator
         {
             string SolutionFilename = this.applicationObject.Solution.FullName;
 
-            string[] AryOfString = SolutionFilename.Split(new char[] { '\\' });
+            string[] AryOfString = SolutionFilename.Split(new char[] { '\\', Path.DirectorySeparatorChar });
 
             if (AryOfString.Length>0)
             {

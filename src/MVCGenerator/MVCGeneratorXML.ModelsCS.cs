@@ -222,9 +222,8 @@ namespace MVCGenerator
 
                         sb.AppendLine("[Display( Name=\"" + Basics.MakeFriendlyDisplayField(SC.Property.Name) + "\")]");
                         sb.AppendLine("public IEnumerable<SelectListItem> " + SC.Property.Name + "SearchOption { get; set; }");
-                        // A Single property is emitted with short? search fields.
-                        sb.AppendLine("public short? " + SC.Property.Name + "Search { get; set;}");
-                        sb.AppendLine("public short? " + SC.Property.Name + "SearchBetween { get; set; }");
+                        sb.AppendLine("public Single? " + SC.Property.Name + "Search { get; set;}");
+                        sb.AppendLine("public Single? " + SC.Property.Name + "SearchBetween { get; set; }");
                     }
                     else
                     {   // must be a string
