@@ -1,10 +1,7 @@
 // Stands in for Visual Studio: plain classes implementing the EnvDTE interfaces that the add-in
 // calls, working on a real solution folder on disk. Members the add-in never calls throw.
 using System;
-using System.Collections;
 using System.Collections.Generic;
-using System.IO;
-using System.Text.RegularExpressions;
 using EnvDTE;
 using EnvDTE80;
 
