@@ -14,8 +14,7 @@ namespace MVCGenerator.Tests
             HostRun.Open(sln, f =>
             {
                 ((ComboBox)f.Controls.Find("cboModelClass", true)[0]).SelectedItem = "Products";
-                DataGridView grid = (DataGridView)f.Controls.Find("grd", true)[0];
-                row = grid.Rows.Cast<DataGridViewRow>().Single(r => (string)r.Cells[GridChoiceCells.FieldNameColumnIndex].Value == field);
+                row = GenerateTests.Row(f, field);
             });
             return row;
         }
