@@ -879,7 +879,7 @@ namespace MVCGenerator
                 grd.Rows[_rowIndex].Cells[GridChoiceCells.FieldNameColumnIndex].Value = _Property.Name;
                 grd.Rows[_rowIndex].Cells[GridChoiceCells.TypeColumnIndex].Value = _Property.Type;
 
-                (grd.Rows[_rowIndex].Cells[GridChoiceCells.ShowInMasterViewColumnIndex] as DataGridViewCheckBoxCell).Value = "True";
+                (grd.Rows[_rowIndex].Cells[GridChoiceCells.ShowInMasterViewColumnIndex] as DataGridViewCheckBoxCell).Value = true;
 
                 if (_CurrentSettingsColumn==null)
                 {
@@ -889,11 +889,11 @@ namespace MVCGenerator
                     switch (_CurrentSettingsColumn.ShowInMasterView.ToUpper())
                     {
                         case "TRUE":
-                            (grd.Rows[_rowIndex].Cells[GridChoiceCells.ShowInMasterViewColumnIndex] as DataGridViewCheckBoxCell).Value = "True";
+                            (grd.Rows[_rowIndex].Cells[GridChoiceCells.ShowInMasterViewColumnIndex] as DataGridViewCheckBoxCell).Value = true;
                             break;
 
                         case "FALSE":
-                            (grd.Rows[_rowIndex].Cells[GridChoiceCells.ShowInMasterViewColumnIndex] as DataGridViewCheckBoxCell).Value = "False";
+                            (grd.Rows[_rowIndex].Cells[GridChoiceCells.ShowInMasterViewColumnIndex] as DataGridViewCheckBoxCell).Value = false;
                             break;
                     }
                 }
@@ -936,11 +936,11 @@ namespace MVCGenerator
                     switch (_CurrentSettingsColumn.IsSearchable.ToUpper())
                     {
                         case "TRUE":
-                            (grd.Rows[_rowIndex].Cells[GridChoiceCells.IsSearchableColumnIndex] as DataGridViewCheckBoxCell).Value = "True";
+                            (grd.Rows[_rowIndex].Cells[GridChoiceCells.IsSearchableColumnIndex] as DataGridViewCheckBoxCell).Value = true;
                             break;
 
                         case "FALSE":
-                            (grd.Rows[_rowIndex].Cells[GridChoiceCells.IsSearchableColumnIndex] as DataGridViewCheckBoxCell).Value = "False";
+                            (grd.Rows[_rowIndex].Cells[GridChoiceCells.IsSearchableColumnIndex] as DataGridViewCheckBoxCell).Value = false;
                             break;
                     }
                 }
@@ -960,7 +960,7 @@ namespace MVCGenerator
                     // Identify the primary key and hide it
                     if (_KeyFieldName == _Property.Name)
                     {
-                        (grd.Rows[_rowIndex].Cells[GridChoiceCells.ShowInMasterViewColumnIndex] as DataGridViewCheckBoxCell).Value = "False";
+                        (grd.Rows[_rowIndex].Cells[GridChoiceCells.ShowInMasterViewColumnIndex] as DataGridViewCheckBoxCell).Value = false;
                         _DataGridViewComboBoxCell.Value = "No";
                         _DataGridViewComboBoxCell.Items.Remove("Edit");
                     }

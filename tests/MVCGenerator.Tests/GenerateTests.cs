@@ -79,8 +79,8 @@ namespace MVCGenerator.Tests
             });
 
             Assert.True(File.Exists(Path.Combine(Path.GetDirectoryName(sln), "MVCGenerator.XML")));
-            Assert.Equal("True", searchable);
-            Assert.Equal("False", master);
+            Assert.Equal(true, searchable);
+            Assert.Equal(false, master);
             Assert.Equal("View", detail);
             Assert.True(link);
         }

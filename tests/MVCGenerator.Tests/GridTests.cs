@@ -38,7 +38,7 @@ namespace MVCGenerator.Tests
 
             Assert.Equal("No", detail.Value);
             Assert.DoesNotContain("Edit", detail.Items.Cast<object>());
-            Assert.Equal("False", key.Cells[GridChoiceCells.ShowInMasterViewColumnIndex].Value);
+            Assert.Equal(false, key.Cells[GridChoiceCells.ShowInMasterViewColumnIndex].Value);
         }
     }
 }
