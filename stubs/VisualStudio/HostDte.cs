@@ -117,10 +117,10 @@ namespace VisualStudio
         public object AddCommandBar(string Name, EnvDTE.vsCommandBarType Type, object CommandBarParent, int Position) { throw new NotImplementedException(); }
         public void RemoveCommandBar(object CommandBar) { throw new NotImplementedException(); }
         public EnvDTE.Command AddNamedCommand2(EnvDTE.AddIn AddInInstance, string Name, string ButtonText, string Tooltip, bool MSOButton, object Bitmap, ref object[] ContextUIGUIDs, int vsCommandStatusValue, int CommandStyleFlags, EnvDTE80.vsCommandControlType ControlType)
-{
-    Names.Add(AddInInstance.ProgID + "." + Name);
-    return null;
-}
+        {
+            Names.Add(AddInInstance.ProgID + "." + Name);
+            return null;
+        }
         public void UpdateCommandUI(bool PerformImmediately) { throw new NotImplementedException(); }
     }
 

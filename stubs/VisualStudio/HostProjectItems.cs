@@ -97,21 +97,21 @@ namespace VisualStudio
         public int Count { get { return list.Count; } }
         public EnvDTE.DTE DTE { get { throw new NotImplementedException(); } }
         /// <summary>A 1-based index or a property name, as in Visual Studio.</summary>
-public EnvDTE.Property Item(object index)
-{
-    if (index is int)
-    {
-        return list[(int)index - 1];
-    }
-    foreach (Property p in list)
-    {
-        if (p.Name == (string)index)
+        public EnvDTE.Property Item(object index)
         {
-            return p;
+            if (index is int)
+            {
+                return list[(int)index - 1];
+            }
+            foreach (Property p in list)
+            {
+                if (p.Name == (string)index)
+                {
+                    return p;
+                }
+            }
+            throw new ArgumentException("No property " + index);
         }
-    }
-    throw new ArgumentException("No property " + index);
-}
         public System.Collections.IEnumerator GetEnumerator() { return list.GetEnumerator(); }
     }
 
