@@ -539,7 +539,10 @@ namespace MVCGenerator
 
             sb.AddSpace();
 
-            AddSortCode(GridChoices, EntityPropertyName, PropertyClassName, sb, InitSorting);
+            if (!Basics.IsNull(InitSorting))
+            {
+                AddSortCode(GridChoices, EntityPropertyName, PropertyClassName, sb, InitSorting);
+            }
 
             sb.AppendLine("break;");
 
@@ -669,7 +672,6 @@ namespace MVCGenerator
                         sb.AppendLine("{");
                         sb.AddSpace();
                         sb.AppendLine(WhereLine(DateColumn + " >= " + SearchValue));
-                        sb.AppendLine(WhereLine("x." + Column + " == null"));
                         sb.RemoveSpace();
                         sb.AppendLine("}");
                         sb.AppendLine("break;");
@@ -746,7 +748,6 @@ namespace MVCGenerator
                         sb.AppendLine("{");
                         sb.AddSpace();
                         sb.AppendLine(WhereLine(NumberColumn + " >= " + SearchValue));
-                        sb.AppendLine(WhereLine(NumberColumn + " == null"));
                         sb.RemoveSpace();
                         sb.AppendLine("}");
                         sb.AppendLine("break;");
@@ -763,8 +764,7 @@ namespace MVCGenerator
                         sb.AppendLine("else");
                         sb.AppendLine("{");
                         sb.AddSpace();
-                        sb.AppendLine(WhereLine(NumberColumn + " >= " + SearchValue));
-                        sb.AppendLine(WhereLine(NumberColumn + " == null"));
+                        sb.AppendLine(WhereLine(NumberColumn + " < " + SearchValue));
                         sb.RemoveSpace();
                         sb.AppendLine("}");
                         sb.AppendLine("break;");
@@ -783,7 +783,6 @@ namespace MVCGenerator
                         sb.AppendLine("{");
                         sb.AddSpace();
                         sb.AppendLine(WhereLine(NumberColumn + " > " + SearchValue));
-                        sb.AppendLine(WhereLine(NumberColumn + " == null"));
                         sb.RemoveSpace();
                         sb.AppendLine("}");
                         sb.AppendLine("break;");
@@ -800,8 +799,7 @@ namespace MVCGenerator
                         sb.AppendLine("else");
                         sb.AppendLine("{");
                         sb.AddSpace();
-                        sb.AppendLine(WhereLine(NumberColumn + " > " + SearchValue));
-                        sb.AppendLine(WhereLine(NumberColumn + " == null"));
+                        sb.AppendLine(WhereLine(NumberColumn + " <= " + SearchValue));
                         sb.RemoveSpace();
                         sb.AppendLine("}");
                         sb.AppendLine("break;");
@@ -1557,6 +1555,7 @@ namespace MVCGenerator
                 sb.AppendLine("default:");
 
                 sb.AddSpace();
+                sb.AppendLine(PropertyClassName + "Index.CurrentPage = 1;");
                 sb.AppendLine("break;");
                 sb.RemoveSpace();
                 sb.RemoveSpace();

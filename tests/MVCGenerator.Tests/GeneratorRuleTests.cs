@@ -57,6 +57,24 @@ namespace MVCGenerator.Tests
             Assert.Contains("public Single? UnitPriceSearch { get; set;}", models);
             Assert.Contains("public Single? UnitPriceSearchBetween { get; set; }", models);
         }
+
+        [Fact]
+        public void ABetweenSearchWithOnlyTheFirstBoundIsOpenEnded()
+        {
+            string project = GenerateTests.Generate(SampleWith("Name=\"Discontinued\" Type=\"Boolean\"", "Name=\"Discontinued\" Type=\"DateTime\""), f =>
+            {
+                GenerateTests.Row(f, "UnitPrice").Cells[GridChoiceCells.IsSearchableColumnIndex].Value = true;
+                GenerateTests.Row(f, "Discontinued").Cells[GridChoiceCells.IsSearchableColumnIndex].Value = true;
+            });
+
+            string controller = File.ReadAllText(Path.Combine(project, "Controllers", "ProductsController.cs"));
+            Assert.Contains("Where(x => EntityFunctions.TruncateTime(x.Discontinued) >= ProductIndex.DiscontinuedSearch)", controller);
+            Assert.DoesNotContain("x.Discontinued == null", controller);
+            Assert.DoesNotContain("x.UnitPrice == null", controller);
+            // "<" and "<=" each appear once more, as the open-ended Not Between cases.
+            Assert.Equal(2, controller.Split(new[] { "Where(x => x.UnitPrice < ProductIndex.UnitPriceSearch)" }, System.StringSplitOptions.None).Length - 1);
+            Assert.Equal(2, controller.Split(new[] { "Where(x => x.UnitPrice <= ProductIndex.UnitPriceSearch)" }, System.StringSplitOptions.None).Length - 1);
+        }
     }
 
     public class BasicsTests
