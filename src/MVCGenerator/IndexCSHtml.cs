@@ -319,8 +319,8 @@ namespace MVCGenerator
             sb.AppendLine("@Html.ValidationSummary(true)");
             // These hidden fields carry sort and paging state across posts. The scripts above read
             // and write them by their generated ids, so they must stay inside the form.
-            sb.AppendLine("@Html.HiddenFor(x => x.SortColumn);");
-            sb.AppendLine("@Html.HiddenFor(x => x.SortDirection);");
+            sb.AppendLine("@Html.HiddenFor(x => x.SortColumn)");
+            sb.AppendLine("@Html.HiddenFor(x => x.SortDirection)");
             sb.AppendLine("@Html.HiddenFor(x => x.CurrentPage)");
             sb.AppendLine("@Html.HiddenFor(x => x.RecordCount)");
             sb.AppendLine("@Html.HiddenFor(x => x.RecordsPerPage)");
@@ -473,8 +473,8 @@ namespace MVCGenerator
 
                 sb.AppendLine("<br />");
                 sb.AppendLine("<input type=\"submit\" value=\"Search\" />");
-                sb.RemoveSpace();
             }
+            sb.RemoveSpace();
             // Closes the BeginForm block even when no search table was emitted.
             sb.AppendLine("}");
             sb.AppendLine("<p>");
