@@ -951,18 +951,23 @@ namespace MVCGenerator
 
                 bool AtLeastOneRowFound = false;
 
+                // Identify the primary key and hide it
+                if (_KeyFieldName == _Property.Name)
+                {
+                    (grd.Rows[_rowIndex].Cells[GridChoiceCells.ShowInMasterViewColumnIndex] as DataGridViewCheckBoxCell).Value = false;
+                    _DataGridViewComboBoxCell.Value = "No";
+                    _DataGridViewComboBoxCell.Items.Remove("Edit");
+                }
+
                 foreach (EDMXParserV1.NavigationProperty _NavigationProperty in SelectedEntitySet.EntityTypeLink.NavigationProperties)
                 {
                     string _Table = _NavigationProperty.Name;
                     string _Namespace = SelectedEDMX.Runtime.ConceptualModels.Schema.Namespace;
                     EDMXParserV1.Association _Association = _NavigationProperty.Association;
 
-                    // Identify the primary key and hide it
+                    // The primary key is never a lookup column.
                     if (_KeyFieldName == _Property.Name)
                     {
-                        (grd.Rows[_rowIndex].Cells[GridChoiceCells.ShowInMasterViewColumnIndex] as DataGridViewCheckBoxCell).Value = false;
-                        _DataGridViewComboBoxCell.Value = "No";
-                        _DataGridViewComboBoxCell.Items.Remove("Edit");
                     }
                     else if (_NavigationProperty.Association.ReferentialConstraint == null)
                     {
@@ -1203,14 +1208,22 @@ namespace MVCGenerator
                     // the same designer file can be compared.
                     string newKey = _R.DependentKey + "/" + _R.DependentTable + "/" + _R.FileName + "/" + _R.PrimaryKey + "/" + _R.PrimaryTable;
 
+                    bool Found = false;
+
                     foreach (Relationship _Relationship in Relationships)
                     {
                         string existingKey = _Relationship.DependentKey + "/" + _Relationship.DependentTable + "/" + _Relationship.FileName + "/" + _Relationship.PrimaryKey + "/" + _Relationship.PrimaryTable;
 
                         if (existingKey == newKey)
                         {
+                            Found = true;
                             break;
                         }
+                    }
+
+                    if (!Found)
+                    {
+                        Relationships.Add(_R);
                     }
                 }
             }
@@ -1312,7 +1325,7 @@ namespace MVCGenerator
                                                     AddToTextBox1("Missing: jquery.ui.all.css");
                                                 }
 
-                                                if (bPrompt)
+                                                if (bPrompt && HasHeadTag)
                                                 {
                                                     DialogResult result = MessageBox.Show("Missing jquery references, add them?", "Add jquery references", MessageBoxButtons.YesNo);
 
@@ -1321,9 +1334,8 @@ namespace MVCGenerator
                                                         // All tags are inserted at the same index, so each
                                                         // new tag lands before the ones inserted earlier.
                                                         // The final order in the head is therefore the
-                                                        // reverse of this code order. If there is no
-                                                        // "</head>" tag, IndexOf returns -1 and Insert
-                                                        // throws.
+                                                        // reverse of this code order. Without a
+                                                        // "</head>" tag nothing is offered.
                                                         int end_tag = txt.IndexOf("</head>");
 
                                                         if (!HasJQueryUnobtrusiveAjaxMinJS)
