@@ -4,7 +4,7 @@ using EnvDTE80;
 
 namespace MVCGenerator
 {
-    public static class Xyz
+    public static class ExtensionHandleHelper
     {
         /// <summary>
         /// Returns the element's full source text, attributes included, with every occurrence of
