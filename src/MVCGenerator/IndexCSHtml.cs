@@ -21,33 +21,26 @@ namespace MVCGenerator
                                             List<Sortable> SortChoices, string PropertyClassName, string PropertyClassPrimaryKeyName,
                                             EDMXParserV1.EntitySet SelectedEntitySet)
         {
-            bool SkipThis = false;
-
 
             sb.AppendLine("@model " + NamespaceName + ".Models." + PropertyClassName + "Index" );
             sb.AppendLine();
             sb.AppendLine("@{");
-            SkipThis = false;
             sb.AddSpace();
             sb.AppendLine("ViewBag.Title = \"Index\";");
             sb.RemoveSpace();
             sb.AppendLine("}");
             sb.AppendLine("");
             sb.AppendLine("<script type=\"text/javascript\" language=\"javascript\">");
-            SkipThis = false;
             sb.AddSpace();
             sb.AppendLine("$(document).ready(function () { ");
-            SkipThis = false;
             sb.AddSpace();
             // Only one datepicker call is emitted, because the ".date" class selector covers every
             // date field at once; the break stops after the first DateTime search.
-            foreach (Searchable attributeSearch in SearchChoices)
+            foreach (Searchable mySearch in SearchChoices)
             {
-                Searchable mySearch = (Searchable)attributeSearch;
                 if (mySearch.Property.Type.Contains("DateTime") == true)
                 {
                     sb.AppendLine("$('.date').datepicker({ ");
-                    SkipThis = false;
                     sb.AddSpace();
                     sb.AppendLine("dateFormat: \"mm/dd/yy\" ");
                     sb.RemoveSpace();
@@ -56,9 +49,8 @@ namespace MVCGenerator
                 }
             }
 
-            foreach (Searchable attributeSearch in SearchChoices)
+            foreach (Searchable mySearch in SearchChoices)
             {
-                Searchable mySearch = (Searchable)attributeSearch;
                 // Only searches with no linked grid column get option change handlers; searches
                 // with a linked column show a plain drop-down and have no option list or "between"
                 // box.
@@ -71,7 +63,6 @@ namespace MVCGenerator
                         // names emitted further down, for example "OrderDateSearchOptionResult"
                         // and "OrderDateSearch" for a column named OrderDate.
                         sb.AppendLine("$(\"#" + mySearch.ColumnName + "SearchOptionResult\").change(function () {");
-                        SkipThis = false;
                         sb.AddSpace();
                         sb.AppendLine("On" + mySearch.ColumnName + "SearchOptionResultChange();");
                         sb.RemoveSpace();
@@ -79,7 +70,6 @@ namespace MVCGenerator
 
                         sb.AppendLine();
                         sb.AppendLine("$(\"#" + mySearch.ColumnName + "Search\").change(function () {");
-                        SkipThis = false;
                         sb.AddSpace();
                         sb.AppendLine("On" + mySearch.ColumnName + "SearchChange();");
                         sb.RemoveSpace();
@@ -90,7 +80,6 @@ namespace MVCGenerator
                     {
                         sb.AppendLine();
                         sb.AppendLine("$(\"#" + mySearch.ColumnName + "SearchOptionResult\").change(function () {");
-                        SkipThis = false;
                         sb.AddSpace();
                         sb.AppendLine("On" + mySearch.ColumnName + "SearchOptionResultChange();");
                         sb.RemoveSpace();
@@ -98,7 +87,6 @@ namespace MVCGenerator
 
                         sb.AppendLine();
                         sb.AppendLine("$(\"#" + mySearch.ColumnName + "Search\").change(function () {");
-                        SkipThis = false;
                         sb.AddSpace();
                         sb.AppendLine("On" + mySearch.ColumnName + "SearchChange();");
                         sb.RemoveSpace();
@@ -107,9 +95,8 @@ namespace MVCGenerator
                 }
             }
             // to set regular ids
-            foreach (Searchable attributeSearch in SearchChoices)
+            foreach (Searchable mySearch in SearchChoices)
             {
-                Searchable mySearch = (Searchable)attributeSearch;
                 if (Basics.IsNull(mySearch.GridChoice))
                 {
                     if (mySearch.Property.Type.Contains("DateTime") == true)
@@ -130,27 +117,23 @@ namespace MVCGenerator
             sb.RemoveSpace();
             sb.AppendLine("});");
 
-            foreach (Searchable attributeSearch in SearchChoices)
+            foreach (Searchable mySearch in SearchChoices)
             {
-                Searchable mySearch = (Searchable)attributeSearch;
                 if (Basics.IsNull(mySearch.GridChoice))
                 {
                     if (mySearch.Property.Type.Contains("DateTime") == true)
                     {
                         sb.AppendLine();
                         sb.AppendLine("function On" + mySearch.ColumnName + "SearchOptionResultChange() {");
-                        SkipThis = false;
                         sb.AddSpace();
                         // For dates, only the option "Between" needs the second box.
                         sb.AppendLine("if ($(\"#" + mySearch.ColumnName + "SearchOptionResult\").val() == \"Between\") {");
-                        SkipThis = false;
                         sb.AddSpace();
                         sb.AppendLine("$(\"#div" + mySearch.ColumnName + "SearchBetween\")[0].style.display = '';");
                         sb.RemoveSpace();
                         sb.AppendLine("}");
                         sb.AppendLine("else");
                         sb.AppendLine("{");
-                        SkipThis = false;
                         sb.AddSpace();
                         sb.AppendLine("$(\"#div" + mySearch.ColumnName + "SearchBetween\")[0].style.display = 'none';");
                         sb.RemoveSpace();
@@ -161,12 +144,10 @@ namespace MVCGenerator
                         sb.AppendLine();
                         sb.AppendLine("function On" + mySearch.ColumnName + "SearchChange() ");
                         sb.AppendLine("{");
-                        SkipThis = false;
                         sb.AddSpace();
                         // Picking a date without choosing an option selects "Equals", so a typed
                         // value is not sent without an operator.
                         sb.AppendLine("if ($(\"#" + mySearch.ColumnName + "SearchOptionResult\").val() == \"\" && $(\"#" + mySearch.ColumnName + "Search\").val() != \"\" ) {");
-                        SkipThis = false;
                         sb.AddSpace();
                         sb.AppendLine("$(\"#" + mySearch.ColumnName + "SearchOptionResult\").val(\"Equals\");");
                         sb.RemoveSpace();
@@ -179,18 +160,15 @@ namespace MVCGenerator
                     {
                         sb.AppendLine();
                         sb.AppendLine("function On" + mySearch.ColumnName + "SearchOptionResultChange() {");
-                        SkipThis = false;
                         sb.AddSpace();
                         // For numbers, all four "between" options need the second box; these
                         // option strings must match the option list that fills the drop-down.
                         sb.AppendLine("if ($(\"#" + mySearch.ColumnName + "SearchOptionResult\").val() == \"Between Inclusive\"  || $(\"#" + mySearch.ColumnName + "SearchOptionResult\").val() == \"Between Exclusive\" || $(\"#" + mySearch.ColumnName + "SearchOptionResult\").val() == \"Not Between Exclusive\"  || $(\"#" + mySearch.ColumnName + "SearchOptionResult\").val() == \"Not Between Inclusive\" ) {");
-                        SkipThis = false;
                         sb.AddSpace();
                         sb.AppendLine("$(\"#div" + mySearch.ColumnName + "SearchBetween\")[0].style.display = '';");
                         sb.RemoveSpace();
                         sb.AppendLine("}");
                         sb.AppendLine("else {");
-                        SkipThis = false;
                         sb.AddSpace();
                         sb.AppendLine("$(\"#div" + mySearch.ColumnName + "SearchBetween\")[0].style.display = 'none';");
                         sb.RemoveSpace();
@@ -201,10 +179,8 @@ namespace MVCGenerator
                         sb.AppendLine();
                         sb.AppendLine("function On" + mySearch.ColumnName + "SearchChange() ");
                         sb.AppendLine("{");
-                        SkipThis = false;
                         sb.AddSpace();
                         sb.AppendLine("if ($(\"#" + mySearch.ColumnName + "SearchOptionResult\").val() == \"\" && $(\"#" + mySearch.ColumnName + "Search\").val() != \"\" ) {");
-                        SkipThis = false;
                         sb.AddSpace();
                         // Numeric searches fall back to "=", unlike "Equals" for dates.
                         sb.AppendLine("$(\"#" + mySearch.ColumnName + "SearchOptionResult\").val(\"=\");");
@@ -224,7 +200,6 @@ namespace MVCGenerator
                 // Clicking the current sort column flips its direction; clicking a new column
                 // starts at asc. The form is then posted so the server applies the sort.
                 sb.AppendLine("function SortClick(SortColumn) {");
-                SkipThis = false;
                 sb.AddSpace();
 
 
@@ -232,20 +207,17 @@ namespace MVCGenerator
                 sb.AppendLine("var CurrentSortDirection = $(\"#SortDirection\").val();");
                 sb.AppendLine();
                 sb.AppendLine("if (CurrentSortColumn == SortColumn) {");
-                SkipThis = false;
                 sb.AddSpace();
                 sb.AppendLine();
                 sb.AppendLine("// the CurrentSortColumn is the same so flip the sort direction.");
                 sb.AppendLine();
                 sb.AppendLine("if (CurrentSortDirection == 'asc') {");
-                SkipThis = false;
                 sb.AddSpace();
                 sb.AppendLine("$(\"#SortDirection\").val('desc');");
                 sb.RemoveSpace();
                 sb.AppendLine("}");
                 sb.AppendLine("else");
                 sb.AppendLine("{");
-                SkipThis = false;
                 sb.AddSpace();
                 sb.AppendLine("$(\"#SortDirection\").val('asc');");
                 sb.RemoveSpace();
@@ -254,7 +226,6 @@ namespace MVCGenerator
                 sb.AppendLine("}");
                 sb.AppendLine("else");
                 sb.AppendLine("{");
-                SkipThis = false;
                 sb.AddSpace();
                 sb.AppendLine("// its a new sort column so initialize to asc.");
                 sb.AppendLine("$(\"#SortDirection\").val('asc');");
@@ -274,7 +245,6 @@ namespace MVCGenerator
             // Each paging function writes its action into the hidden PagingAction field and posts
             // the form; the server works out the new page from it.
             sb.AppendLine("function FirstClick() {");
-            SkipThis = false;
             sb.AddSpace();
             sb.AppendLine("$(\"#PagingAction\").val(\"First\");");
             sb.AppendLine("$(\"form\").submit();");
@@ -283,7 +253,6 @@ namespace MVCGenerator
 
             sb.AppendLine();
             sb.AppendLine("function LastClick() {");
-            SkipThis = false;
             sb.AddSpace();
             sb.AppendLine("$(\"#PagingAction\").val(\"Last\");");
             sb.AppendLine("$(\"form\").submit();");
@@ -292,7 +261,6 @@ namespace MVCGenerator
 
             sb.AppendLine();
             sb.AppendLine("function NextClick() {");
-            SkipThis = false;
             sb.AddSpace();
             sb.AppendLine("$(\"#PagingAction\").val(\"Next\");");
             sb.AppendLine("$(\"form\").submit();");
@@ -301,7 +269,6 @@ namespace MVCGenerator
 
             sb.AppendLine();
             sb.AppendLine("function PreviousClick() {");
-            SkipThis = false;
             sb.AddSpace();
             sb.AppendLine("$(\"#PagingAction\").val(\"Previous\");");
             sb.AppendLine("$(\"form\").submit();");
@@ -314,7 +281,6 @@ namespace MVCGenerator
             sb.AppendLine("<h2>Index</h2>");
             sb.AppendLine();
             sb.AppendLine("@using (Html.BeginForm()) {");
-            SkipThis = false;
             sb.AddSpace();
             sb.AppendLine("@Html.ValidationSummary(true)");
             // These hidden fields carry sort and paging state across posts. The scripts above read
@@ -330,63 +296,53 @@ namespace MVCGenerator
             if (SearchChoices.Count > 0)
             {
                 sb.AppendLine("<table width=\"80%\">");
-                SkipThis = false;
                 sb.AddSpace();
                 sb.AppendLine("<tr>");
-                SkipThis = false;
                 sb.AddSpace();
                 sb.AppendLine("<td></td>");
                 sb.AppendLine("<td></td>");
                 sb.RemoveSpace();
                 sb.AppendLine("</tr>");
-                foreach (Searchable attributeSearch in SearchChoices)
+                foreach (Searchable mySearch in SearchChoices)
                 {
-                    Searchable mySearch = (Searchable)attributeSearch;
                     sb.AppendLine("<tr>");
-                    SkipThis = false;
                     sb.AddSpace();
-                    bool SkipThis2 = false;
+                    bool IsGridChoice = false;
                     // A search whose column has a grid choice becomes a single drop-down of linked
-                    // values. SkipThis2 then keeps the typed editors below from also being emitted
-                    // for it.
-                    foreach (GridChoice attributeGrid in GridChoices)
+                    // values. IsGridChoice then keeps the typed editors below from also being
+                    // emitted for it.
+                    foreach (GridChoice myGrid in GridChoices)
                     {
-                        GridChoice myGrid = (GridChoice)attributeGrid;
                         if (mySearch.ColumnName == myGrid.ColumnName)
                         {
                             sb.AppendLine("<td>");
-                            SkipThis = false;
                             sb.AddSpace();
                             sb.AppendLine("@Html.LabelFor( model => model." + mySearch.ColumnName + "SearchOption)");
                             sb.RemoveSpace();
                             sb.AppendLine("</td>");
                             sb.AppendLine("<td>");
-                            SkipThis = false;
                             sb.AddSpace();
                             sb.AppendLine("@Html.DropDownList(\"" + mySearch.ColumnName + "Search\", Model." + mySearch.ColumnName + "SearchOption, String.Empty )");
                             sb.RemoveSpace();
                             sb.AppendLine("</td>");
-                            SkipThis2 = true;
+                            IsGridChoice = true;
                         }
                     }
 
-                    if (SkipThis2 == false)
+                    if (IsGridChoice == false)
                     {
                         // The type checks run in a fixed order: DateTime, then numeric, then
                         // Boolean, then the plain editor for any other type.
                         if (mySearch.Property.Type.Contains("DateTime") == true)
                         {
                             sb.AppendLine("<td>");
-                            SkipThis = false;
                             sb.AddSpace();
                             sb.AppendLine("@Html.LabelFor( model => model." + mySearch.ColumnName + "SearchOption)");
                             sb.RemoveSpace();
                             sb.AppendLine("</td>");
                             sb.AppendLine("<td>");
-                            SkipThis = false;
                             sb.AddSpace();
                             sb.AppendLine("<div style=\"float:left\">");
-                            SkipThis = false;
                             sb.AddSpace();
                             sb.AppendLine("@Html.DropDownList(\"" + mySearch.ColumnName + "SearchOptionResult\", Model." + mySearch.ColumnName + "SearchOption)");
                             sb.AppendLine("@Html.TextBoxFor(model => model." + mySearch.ColumnName + "Search, new { @class=\"date\" })");
@@ -395,7 +351,6 @@ namespace MVCGenerator
                             sb.AppendLine("</div>");
                             // The "between" box starts hidden; the option change handler shows it.
                             sb.AppendLine("<div id=\"div" + mySearch.ColumnName + "SearchBetween\" style=\"display:none\"> and ");
-                            SkipThis = false;
                             sb.AddSpace();
                             sb.AppendLine("@Html.TextBoxFor(model => model." + mySearch.ColumnName + "SearchBetween, new { @class=\"date\" })");
                             sb.AppendLine("@Html.ValidationMessageFor(model => model." + mySearch.ColumnName + "SearchBetween)");
@@ -407,16 +362,13 @@ namespace MVCGenerator
                         else if (Basics.IsNumericType(mySearch.Property.Type) == true)
                         {
                             sb.AppendLine("<td>");
-                            SkipThis = false;
                             sb.AddSpace();
                             sb.AppendLine("@Html.LabelFor( model => model." + mySearch.ColumnName + "SearchOption)");
                             sb.RemoveSpace();
                             sb.AppendLine("</td>");
                             sb.AppendLine("<td>");
-                            SkipThis = false;
                             sb.AddSpace();
                             sb.AppendLine("<div style=\"float:left\">");
-                            SkipThis = false;
                             sb.AddSpace();
                             sb.AppendLine("@Html.DropDownList(\"" + mySearch.ColumnName + "SearchOptionResult\", Model." + mySearch.ColumnName + "SearchOption)");
                             sb.AppendLine("@Html.TextBoxFor(model => model." + mySearch.ColumnName + "Search)");
@@ -424,7 +376,6 @@ namespace MVCGenerator
                             sb.RemoveSpace();
                             sb.AppendLine("</div>");
                             sb.AppendLine("<div id=\"div" + mySearch.ColumnName + "SearchBetween\" style=\"display:none\"> and ");
-                            SkipThis = false;
                             sb.AddSpace();
                             sb.AppendLine("@Html.TextBoxFor(model => model." + mySearch.ColumnName + "SearchBetween)");
                             sb.AppendLine("@Html.ValidationMessageFor(model => model." + mySearch.ColumnName + "SearchBetween)");
@@ -436,13 +387,11 @@ namespace MVCGenerator
                         else if (mySearch.Property.Type.Contains("Boolean") == true)
                         {
                             sb.AppendLine("<td>");
-                            SkipThis = false;
                             sb.AddSpace();
                             sb.AppendLine("@Html.LabelFor( model => model." + mySearch.ColumnName + "SearchOption)");
                             sb.RemoveSpace();
                             sb.AppendLine("</td>");
                             sb.AppendLine("<td>");
-                            SkipThis = false;
                             sb.AddSpace();
                             sb.AppendLine("@Html.DropDownList(\"" + mySearch.ColumnName + "Search\", Model." + mySearch.ColumnName + "SearchOption)");
                             sb.RemoveSpace();
@@ -451,13 +400,11 @@ namespace MVCGenerator
                         else
                         {
                             sb.AppendLine("<td>");
-                            SkipThis = false;
                             sb.AddSpace();
                             sb.AppendLine("@Html.LabelFor( model => model." + mySearch.ColumnName + "Search)");
                             sb.RemoveSpace();
                             sb.AppendLine("</td>");
                             sb.AppendLine("<td>");
-                            SkipThis = false;
                             sb.AddSpace();
                             sb.AppendLine("@Html.EditorFor(model => model." + mySearch.ColumnName + "Search)");
                             sb.AppendLine("@Html.ValidationMessageFor(model => model." + mySearch.ColumnName + "Search)");
@@ -478,30 +425,25 @@ namespace MVCGenerator
             // Closes the BeginForm block even when no search table was emitted.
             sb.AppendLine("}");
             sb.AppendLine("<p>");
-            SkipThis = false;
             sb.AddSpace();
             sb.AppendLine("@Html.ActionLink(\"Create New\", \"Create\")");
             sb.RemoveSpace();
             sb.AppendLine("</p>");
             sb.AppendLine("Records Found - @Model.RecordCount<br />");
             sb.AppendLine("<table>");
-            SkipThis = false;
             sb.AddSpace();
             sb.AppendLine("<tr>");
-            SkipThis = false;
             sb.AddSpace();
             sb.AppendLine("<th></th>");
 
             // The header cells and the row cells below walk the same property list with the same
             // IsInMasterView test, so the columns stay aligned.
-            foreach (EDMXParserV1.Property attributeProperty in SelectedEntitySet.EntityTypeLink.Properties)
+            foreach (EDMXParserV1.Property myProperty in SelectedEntitySet.EntityTypeLink.Properties)
             {
-                EDMXParserV1.Property myProperty = (EDMXParserV1.Property)attributeProperty;
                 
                 if (myProperty.IsInMasterView == true )
                 {
                     sb.AppendLine("<th>");
-                    SkipThis = false;
                     sb.AddSpace();
                     // Properties with no sort setting get a plain header. The others call
                     // DisplayColumnHeader, which is only emitted when SortChoices is not empty, so
@@ -523,13 +465,10 @@ namespace MVCGenerator
             sb.AppendLine();
 
             sb.AppendLine("@foreach (var item in Model." + PropertyClassName + "Details) {");
-            SkipThis = false;
             sb.AddSpace();
             sb.AppendLine("<tr>");
-            SkipThis = false;
             sb.AddSpace();
             sb.AppendLine("<td>");
-            SkipThis = false;
             sb.AddSpace();
             sb.AppendLine("@Html.ActionLink(\"Edit\", \"Edit\", new { id=item." + PropertyClassPrimaryKeyName + " }) |");
             sb.AppendLine("@Html.ActionLink(\"Details\", \"Details\", new { id=item." + PropertyClassPrimaryKeyName + " }) |");
@@ -537,38 +476,34 @@ namespace MVCGenerator
             sb.RemoveSpace();
             sb.AppendLine("</td>");
 
-            foreach (EDMXParserV1.Property attributeProperty in SelectedEntitySet.EntityTypeLink.Properties)
+            foreach (EDMXParserV1.Property myProperty in SelectedEntitySet.EntityTypeLink.Properties)
             {
-                EDMXParserV1.Property myProperty = (EDMXParserV1.Property)attributeProperty;
                 if (myProperty.IsInMasterView == true)
                 {
-                    bool SkipThis2 = false;
+                    bool IsGridChoice = false;
 
 
-                    foreach (GridChoice attributeGrid in GridChoices)
+                    foreach (GridChoice myGrid in GridChoices)
                     {
-                        GridChoice myGrid = (GridChoice)attributeGrid;
                         // A linked column shows the display value from the linked table. The
                         // property name is PrimaryTable followed by DisplayColumnName, for example
                         // Customer plus Name gives "@item.CustomerName".
                         if (myGrid.ColumnName == myProperty.Name)
                         {
                             sb.AppendLine("<td>");
-                            SkipThis = false;
                             sb.AddSpace();
                             sb.AppendLine("@item." + myGrid.PrimaryTable + myGrid.DisplayColumnName);
                             sb.RemoveSpace();
                             sb.AppendLine("</td>");
-                            SkipThis2 = true;
+                            IsGridChoice = true;
                             break;
                         }
                     }
-                    if (SkipThis2 == false)
+                    if (IsGridChoice == false)
                     {
                         if (myProperty.IsDateTime())
                         {
                             sb.AppendLine("<td>");
-                            SkipThis = false;
                             sb.AddSpace();
                             // The "g" format is the general short date and time pattern of the
                             // current culture.
@@ -579,7 +514,6 @@ namespace MVCGenerator
                         else
                         {
                             sb.AppendLine("<td>");
-                            SkipThis = false;
                             sb.AddSpace();
                             sb.AppendLine("@item." + myProperty.Name);
                             sb.RemoveSpace();
@@ -602,7 +536,6 @@ namespace MVCGenerator
             {
                 sb.AppendLine("@helper DisplayColumnHeader( String ColumnName, " + NamespaceName + ".Models." + PropertyClassName + "Index Model )");
                 sb.AppendLine("{");
-                SkipThis = false;
                 sb.AddSpace();
                 // The column name is passed to SortClick and compared with Model.SortColumn, so it
                 // must match the sort column value the server expects.
@@ -613,15 +546,12 @@ namespace MVCGenerator
 
                 sb.AppendLine("@helper ShowSortArrow(string ColumnToCheck, String CurrentSortColumn, String CurrentDirection)");
                 sb.AppendLine("{");
-                SkipThis = false;
                 sb.AddSpace();
                 sb.AppendLine("if (ColumnToCheck == CurrentSortColumn)");
                 sb.AppendLine("{");
-                SkipThis = false;
                 sb.AddSpace();
                 sb.AppendLine("if (CurrentDirection == \"asc\")");
                 sb.AppendLine("{ ");
-                SkipThis = false;
                 sb.AddSpace();
                 // &#9650 is an up arrow for asc and &#9660 a down arrow for desc.
                 sb.AppendLine("<span>&#9650</span>");
@@ -629,7 +559,6 @@ namespace MVCGenerator
                 sb.AppendLine("}");
                 sb.AppendLine("else");
                 sb.AppendLine("{");
-                SkipThis = false;
                 sb.AddSpace();
                 sb.AppendLine("<span>&#9660</span>");
                 sb.RemoveSpace();
@@ -638,7 +567,6 @@ namespace MVCGenerator
                 sb.AppendLine("}");
                 sb.AppendLine("else");
                 sb.AppendLine("{");
-                SkipThis = false;
                 sb.AddSpace();
                 sb.AppendLine("// columns that do not have a sort");
                 sb.AppendLine("//do nothing");
@@ -650,21 +578,17 @@ namespace MVCGenerator
             sb.AppendLine();
             sb.AppendLine("@helper DisplayPaging(" + NamespaceName + ".Models." + PropertyClassName + "Index Model )");
             sb.AppendLine("{");
-            SkipThis = false;
             sb.AddSpace();
             // With zero pages the paging bar is left out entirely.
             sb.AppendLine("if (@Model.TotalPages != 0)");
             sb.AppendLine("{");
-            SkipThis = false;
             sb.AddSpace();
             sb.AppendLine("<div>");
-            SkipThis = false;
             sb.AddSpace();
             sb.AppendLine("Page @Model.CurrentPage of @Model.TotalPages - ");        
             // On page 1, or with no records, First and Previous are plain text instead of links.
             sb.AppendLine("@if (Model.CurrentPage == 1 || Model.RecordCount == 0 )");
             sb.AppendLine("{");
-            SkipThis = false;
             sb.AddSpace();
             sb.AppendLine("<span><< First</span>");
             sb.AppendLine("<span>< Previous</span> ");
@@ -672,7 +596,6 @@ namespace MVCGenerator
             sb.AppendLine("}");
             sb.AppendLine("else");
             sb.AppendLine("{ ");
-            SkipThis = false;
             sb.AddSpace();
             sb.AppendLine("<span style=\"background-color: Transparent;text-decoration: underline;color: blue;cursor: pointer;border:0\" onclick=\"FirstClick()\"><< First</span>");
             sb.AppendLine("<span style=\"background-color: Transparent;text-decoration: underline;color: blue;cursor: pointer;border:0\" onclick=\"PreviousClick()\">< Previous</span> ");
@@ -682,7 +605,6 @@ namespace MVCGenerator
             // On the last page, Next and Last are plain text instead of links.
             sb.AppendLine("@if (Model.TotalPages == Model.CurrentPage || Model.RecordCount == 0 )");
             sb.AppendLine("{");
-            SkipThis = false;
             sb.AddSpace();
             sb.AppendLine("<span>Next ></span> ");                            
             sb.AppendLine("<span>Last >></span>");
@@ -690,7 +612,6 @@ namespace MVCGenerator
             sb.AppendLine("}");
             sb.AppendLine("else");
             sb.AppendLine("{ ");
-            SkipThis = false;
             sb.AddSpace();
             sb.AppendLine("<span style=\"background-color: Transparent;text-decoration: underline;color: blue;cursor: pointer;border:0\" onclick=\"NextClick()\">Next ></span> ");                            
             sb.AppendLine("<span style=\"background-color: Transparent;text-decoration: underline;color: blue;cursor: pointer;border:0\" onclick=\"LastClick()\">Last >></span>");
