@@ -18,11 +18,11 @@ namespace MVCGenerator
     {
         public DTE2 applicationObject
         {
-            get { return eb; }
-            set { eb = value; }
+            get { return _applicationObject; }
+            set { _applicationObject = value; }
         }
        
-        DTE2 eb;
+        DTE2 _applicationObject;
 
         public Form1()
         {
@@ -231,7 +231,6 @@ namespace MVCGenerator
             // RootNamespace becomes the namespace of every generated file.
             string _ProjNameSpaceName = GetTargetProject().Properties.Item("RootNamespace").Value.ToString();
             
-            string _ContainerName = cboEntityClass.Text;
             string _ModelName = cboModelClass.Text;
 
             List<GridChoice> _GridChoices = new List<GridChoice>();
@@ -856,13 +855,6 @@ namespace MVCGenerator
         {
             // clear out the grid and prepare a new one
 
-            string _projectName = cboProject.Text;
-            string _ContainerName = cboEntityClass.Text;
-            string _ModelName = cboModelClass.Text;
-            // Despite its name, _PluralRow holds the entity type name here. Neither value is used
-            // below.
-            string _PluralRow = SelectedEntitySet.EntityTypeLink.Name;
-            string _SingularRow = _PluralRow.ToLower();
             // Estimates
             string _KeyFieldName = SelectedEntitySet.EntityTypeLink.Keys[0];
 
@@ -879,7 +871,7 @@ namespace MVCGenerator
                 grd.Rows[_rowIndex].Cells[GridChoiceCells.FieldNameColumnIndex].Value = _Property.Name;
                 grd.Rows[_rowIndex].Cells[GridChoiceCells.TypeColumnIndex].Value = _Property.Type;
 
-                (grd.Rows[_rowIndex].Cells[GridChoiceCells.ShowInMasterViewColumnIndex] as DataGridViewCheckBoxCell).Value = true;
+                grd.Rows[_rowIndex].Cells[GridChoiceCells.ShowInMasterViewColumnIndex].Value = true;
 
                 if (_CurrentSettingsColumn==null)
                 {
@@ -889,11 +881,11 @@ namespace MVCGenerator
                     switch (_CurrentSettingsColumn.ShowInMasterView.ToUpper())
                     {
                         case "TRUE":
-                            (grd.Rows[_rowIndex].Cells[GridChoiceCells.ShowInMasterViewColumnIndex] as DataGridViewCheckBoxCell).Value = true;
+                            grd.Rows[_rowIndex].Cells[GridChoiceCells.ShowInMasterViewColumnIndex].Value = true;
                             break;
 
                         case "FALSE":
-                            (grd.Rows[_rowIndex].Cells[GridChoiceCells.ShowInMasterViewColumnIndex] as DataGridViewCheckBoxCell).Value = false;
+                            grd.Rows[_rowIndex].Cells[GridChoiceCells.ShowInMasterViewColumnIndex].Value = false;
                             break;
                     }
                 }
@@ -936,11 +928,11 @@ namespace MVCGenerator
                     switch (_CurrentSettingsColumn.IsSearchable.ToUpper())
                     {
                         case "TRUE":
-                            (grd.Rows[_rowIndex].Cells[GridChoiceCells.IsSearchableColumnIndex] as DataGridViewCheckBoxCell).Value = true;
+                            grd.Rows[_rowIndex].Cells[GridChoiceCells.IsSearchableColumnIndex].Value = true;
                             break;
 
                         case "FALSE":
-                            (grd.Rows[_rowIndex].Cells[GridChoiceCells.IsSearchableColumnIndex] as DataGridViewCheckBoxCell).Value = false;
+                            grd.Rows[_rowIndex].Cells[GridChoiceCells.IsSearchableColumnIndex].Value = false;
                             break;
                     }
                 }
@@ -954,17 +946,13 @@ namespace MVCGenerator
                 // Identify the primary key and hide it
                 if (_KeyFieldName == _Property.Name)
                 {
-                    (grd.Rows[_rowIndex].Cells[GridChoiceCells.ShowInMasterViewColumnIndex] as DataGridViewCheckBoxCell).Value = false;
+                    grd.Rows[_rowIndex].Cells[GridChoiceCells.ShowInMasterViewColumnIndex].Value = false;
                     _DataGridViewComboBoxCell.Value = "No";
                     _DataGridViewComboBoxCell.Items.Remove("Edit");
                 }
 
                 foreach (EDMXParserV1.NavigationProperty _NavigationProperty in SelectedEntitySet.EntityTypeLink.NavigationProperties)
                 {
-                    string _Table = _NavigationProperty.Name;
-                    string _Namespace = SelectedEDMX.Runtime.ConceptualModels.Schema.Namespace;
-                    EDMXParserV1.Association _Association = _NavigationProperty.Association;
-
                     // The primary key is never a lookup column.
                     if (_KeyFieldName == _Property.Name)
                     {
@@ -1012,7 +1000,7 @@ namespace MVCGenerator
                         bool SavedBlank = _CurrentSettingsEntityType != null && _CurrentSettingsColumn != null && _CurrentSettingsColumn.ComboBoxColumn == "";
                         LinkedTable.Value = SavedBlank ? "" : _NavigationProperty.Name;
 
-                        ((grd.Rows[_rowIndex].Cells[GridChoiceCells.KeyColumnIndex] as DataGridViewTextBoxCell)).Value = _NavigationProperty.Association.ReferentialConstraint.Principal.PropertyRefs[0].Name;
+                        grd.Rows[_rowIndex].Cells[GridChoiceCells.KeyColumnIndex].Value = _NavigationProperty.Association.ReferentialConstraint.Principal.PropertyRefs[0].Name;
 
 
                         AtLeastOneRowFound = true;
@@ -1242,7 +1230,7 @@ namespace MVCGenerator
 
             if (grd.CurrentCell.GetType().ToString() == "System.Windows.Forms.DataGridViewComboBoxCell")
             {
-                if (grd.CurrentCell.ColumnIndex == 2)
+                if (grd.CurrentCell.ColumnIndex == GridChoiceCells.ShowInMasterViewColumnIndex)
                 {
 
                 }
@@ -1271,8 +1259,6 @@ namespace MVCGenerator
                                     {
                                         foreach (EnvDTE.Property prop in item3.Properties)
                                         {
-                                            string family = prop.ToString();
-
                                             if (prop.Name == "FullPath")
                                             {
                                                 string txt = File.ReadAllText(prop.Value.ToString());
@@ -1368,7 +1354,6 @@ namespace MVCGenerator
                                                 }
                                             }
                                         }
-                                        ProjectItem _ProjectItem = item3;
                                     }
                                 }
                             }
