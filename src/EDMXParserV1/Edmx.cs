@@ -105,12 +105,10 @@ namespace EDMXParserV1
             // container were present in the file. If any of them was missing, this method stops
             // with an exception.
             string NameSpace = this.Runtime.ConceptualModels.Schema.Namespace;
-            foreach (EntitySet es in Runtime.ConceptualModels.Schema.EntityContainer.EntitySets)
+            foreach (EntitySet cEntitySet in Runtime.ConceptualModels.Schema.EntityContainer.EntitySets)
             {
-                EntitySet cEntitySet = es;
-                foreach (EntityType et in Runtime.ConceptualModels.Schema.EntityTypes)
+                foreach (EntityType cEntityType in Runtime.ConceptualModels.Schema.EntityTypes)
                 {
-                    EntityType cEntityType = et;
                     // Entity set references are namespace-qualified. With namespace "Model" and
                     // type "Customer", the set must name "Model.Customer" to be linked. The first
                     // matching type ends the search; an unmatched set keeps a null link.
@@ -125,12 +123,10 @@ namespace EDMXParserV1
             // Storage entity sets are matched against conceptual entity types, but with the
             // storage schema namespace as prefix. There is no break, so when several types match,
             // the last one in schema order is kept.
-            foreach (EntitySet ses in Runtime.StorageModels.Schema.EntityContainer.EntitySets)
+            foreach (EntitySet cEntitySet in Runtime.StorageModels.Schema.EntityContainer.EntitySets)
             {
-                EntitySet cEntitySet = ses;
-                foreach (EntityType et in Runtime.ConceptualModels.Schema.EntityTypes)
+                foreach (EntityType cEntityType in Runtime.ConceptualModels.Schema.EntityTypes)
                 {
-                    EntityType cEntityType = et;
                     if (cEntitySet.EntityType == (Runtime.StorageModels.Schema.Namespace + "." + cEntityType.Name))
                     {
                         cEntitySet.EntityTypeLink = cEntityType;
@@ -138,12 +134,10 @@ namespace EDMXParserV1
                 }
             }
             // Link the EntityType Navigation Properties
-            foreach (EntityType etl in Runtime.ConceptualModels.Schema.EntityTypes)
+            foreach (EntityType cEntityType in Runtime.ConceptualModels.Schema.EntityTypes)
             {
-                EntityType CEntityType = etl;
-                foreach (NavigationProperty np in CEntityType.NavigationProperties)
+                foreach (NavigationProperty cNavigationProperty in cEntityType.NavigationProperties)
                 {
-                    NavigationProperty cNavigationProperty = np;
                     // Association references are compared as "Namespace.Name" with the conceptual
                     // schema namespace. The first match wins and ends the search.
                     foreach (Association ac in Runtime.ConceptualModels.Schema.Associations)
@@ -194,13 +188,10 @@ namespace EDMXParserV1
                 }
             }
             //link Associations to Entity Navigation property
-            foreach (EntityType etl in Runtime.ConceptualModels.Schema.EntityTypes)
+            foreach (EntityType cEntityType in Runtime.ConceptualModels.Schema.EntityTypes)
             {
-                EntityType CEntityType = etl;
-                foreach (NavigationProperty np in CEntityType.NavigationProperties)
+                foreach (NavigationProperty cNavigationProperty in cEntityType.NavigationProperties)
                 {
-                    NavigationProperty cNavigationProperty = np;
-
                     // This pass runs after the association pass above and can overwrite each
                     // Association found there. Here the association set's Association attribute is
                     // compared with the navigation property's Relationship string, and the
@@ -211,9 +202,8 @@ namespace EDMXParserV1
                         if (aset.Association == cNavigationProperty.Relationship)
                         {
                             cNavigationProperty.AssociationSet = aset;
-                            foreach (Association ac in Runtime.ConceptualModels.Schema.Associations)
+                            foreach (Association cAssociation in Runtime.ConceptualModels.Schema.Associations)
                             {
-                                Association cAssociation = ac;
                                 // There is no break, so if several associations share the set's
                                 // name, the last one is kept. If none match, the Association set
                                 // by the earlier pass stays.
@@ -229,14 +219,12 @@ namespace EDMXParserV1
                 }
             }
             // link up Association End to Entity Collection.
-            foreach (Association ac in Runtime.ConceptualModels.Schema.Associations)
+            foreach (Association cAssociation in Runtime.ConceptualModels.Schema.Associations)
             {
-                Association cAssociation = ac;
                 foreach (AssociationEnd ae in cAssociation.AssociationEnds)
                 {
-                    foreach (EntityType et in Runtime.ConceptualModels.Schema.EntityTypes)
+                    foreach (EntityType cEntityType in Runtime.ConceptualModels.Schema.EntityTypes)
                     {
-                        EntityType cEntityType = et;
                         // Association end types are namespace-qualified like entity set
                         // references. An end whose type matches no conceptual entity type keeps a
                         // null EntityType.

@@ -190,10 +190,6 @@ namespace EDMXParserV1
 					break;
 				}
 			}
-            EntityType Child;
-            Association Child1;
-            Function Child2;
-            ComplexType Child3;
             // Each child kind is appended in document order. Only one EntityContainer is kept; a
             // second one replaces the first.
             foreach (XmlNode subNode in Node.ChildNodes) {
@@ -202,23 +198,19 @@ namespace EDMXParserV1
 					item.EntityContainer = EDMXParserV1.EntityContainer.New(subNode);
 					break;
 				case "EntityType":
-					Child = EntityType.New(subNode);
-					item.EntityTypes.Add(Child);
+					item.EntityTypes.Add(EntityType.New(subNode));
 					break;
 				// Comments are ignored so they do not reach NodeSwitchCoder.
 				case "#comment":
 					break;
 				case "Association":
-					Child1 = Association.New(subNode);
-					item.Associations.Add(Child1);
+					item.Associations.Add(Association.New(subNode));
 					break;
 				case "Function":
-					Child2 = Function.New(subNode);
-					item.Functions.Add(Child2);
+					item.Functions.Add(Function.New(subNode));
 					break;
 				case "ComplexType":
-					Child3 = ComplexType.New(subNode);
-					item.ComplexTypes.Add(Child3);
+					item.ComplexTypes.Add(ComplexType.New(subNode));
 					break;
 				default:
 					Globals.NodeSwitchCoder(subNode);
