@@ -151,9 +151,9 @@ namespace MVCGenerator
         /// </summary>
         /// <param name="PropertyClassName"></param>
         /// <param name="GridChoices"></param>
-        /// <param name="SelecteEntitySet"></param>
+        /// <param name="SelectedEntitySet"></param>
         /// <returns></returns>
-        public static String GetClassDetailClassBaseClass(String PropertyClassName, List<GridChoice> GridChoices, EntitySet SelecteEntitySet)
+        public static String GetClassDetailClassBaseClass(String PropertyClassName, List<GridChoice> GridChoices, EntitySet SelectedEntitySet)
         {
             SpaceStackStringBuilder sb = new SpaceStackStringBuilder();
             sb.AddSpace();
@@ -168,7 +168,7 @@ namespace MVCGenerator
             {
 
                 sb.AppendLine();
-                string DataType = GetDataTypeFromTableNameColumnName(gc.PrimaryTable, gc.DisplayColumnName, SelecteEntitySet);
+                string DataType = GetDataTypeFromTableNameColumnName(gc.PrimaryTable, gc.DisplayColumnName, SelectedEntitySet);
                 // The label and property name are built from the table name followed by the column
                 // name, so a choice with PrimaryTable "Facility" and DisplayColumnName "Name"
                 // gives "FacilityName" with the label "Facility Name".

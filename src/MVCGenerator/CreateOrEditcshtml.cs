@@ -80,7 +80,7 @@ namespace MVCGenerator
                         sb.AppendLine("<div class=\"editor-field\">");
                         sb.AddSpace();
                         // for every property to determine if its being control from a drop down list
-                        bool b = false;
+                        bool bDropDown = false;
                         // The first grid choice whose ColumnName matches the property wins; the
                         // list gets the name "DDL" plus the property name, with the current value
                         // passed as the second argument.
@@ -98,12 +98,12 @@ namespace MVCGenerator
                                 }
                                 sb.Append(")");
                                 sb.AppendLine();
-                                b = true;
+                                bDropDown = true;
                                 break;
                             }
                         }
                         // if not then do this
-                        if (b == false)
+                        if (bDropDown == false)
                         {
                             if (p.IsInDetailView == "View")
                             {

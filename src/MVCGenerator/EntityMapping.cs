@@ -7,8 +7,8 @@ namespace MVCGenerator
     /// </summary>
     public class EntityMappingProperty
     {
-        public string Name = ("");
-        public string ColumnName = ("");
+        public string Name = "";
+        public string ColumnName = "";
     }
 
     /// <summary>
@@ -16,8 +16,8 @@ namespace MVCGenerator
     /// </summary>
     public class EntityMapping
     {
-        public string ClassName = ("");
-        public string ClassSetName = ("");
+        public string ClassName = "";
+        public string ClassSetName = "";
         public List<EntityMappingProperty> List = new List<EntityMappingProperty>();
     }
 }
