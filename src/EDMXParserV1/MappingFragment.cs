@@ -37,7 +37,6 @@ namespace EDMXParserV1
         public static MappingFragment New(XmlNode Node)
         {
             MappingFragment item = new MappingFragment();
-            ScalarProperty Child;
             string filter;
             foreach (XmlAttribute attrNode in Node.Attributes) {
 				filter = attrNode.Name;
@@ -55,8 +54,7 @@ namespace EDMXParserV1
 				filter = subNode.Name;
 				if (filter != null) {
 					if (filter == "ScalarProperty") {
-						Child = ScalarProperty.New(subNode);
-						item.ScalarProperties.Add(Child);
+						item.ScalarProperties.Add(ScalarProperty.New(subNode));
 						continue;
 					}
 				}

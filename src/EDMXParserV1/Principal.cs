@@ -37,7 +37,6 @@ namespace EDMXParserV1
         public static Principal New(XmlNode Node)
         {
             Principal item = new Principal();
-            PropertyRef Child;
             string filter;
             foreach (XmlAttribute attrNode in Node.Attributes) {
                 filter = attrNode.Name;
@@ -55,8 +54,7 @@ namespace EDMXParserV1
 				filter = subNode.Name;
 				if (filter != null) {
 					if (filter == "PropertyRef") {
-						Child = PropertyRef.New(subNode);
-						item.PropertyRefs.Add(Child);
+						item.PropertyRefs.Add(PropertyRef.New(subNode));
 						continue;
 					}
 				}

@@ -30,14 +30,12 @@ namespace EDMXParserV1
             foreach (XmlAttribute attrNode in Node.Attributes) {
 				Globals.AttributeSwitchCoder(attrNode);
             }
-            Property Child;
             foreach (XmlNode subNode in Node.ChildNodes) {
 				string filter;
 				filter = subNode.Name;
 				if (filter != null) {
 					if (filter == "Property") {
-						Child = Property.New(subNode);
-						item.Properties.Add(Child);
+						item.Properties.Add(Property.New(subNode));
 						continue;
 					}
 				}
