@@ -169,11 +169,11 @@ namespace MVCGeneratorXMLXML
 
             XmlNode UserNode = xDoc.CreateElement("MVCGeneratorXML");
 
-            XmlAttribute tString = xDoc.CreateAttribute("AddLinkToViewIndex");
+            XmlAttribute AddLinkToViewIndexName = xDoc.CreateAttribute("AddLinkToViewIndex");
             // Every attribute is written even when its value is empty, so a reload restores the
             // same fields.
-            tString.Value = AddLinkToViewIndex;
-            UserNode.Attributes.Append(tString);
+            AddLinkToViewIndexName.Value = AddLinkToViewIndex;
+            UserNode.Attributes.Append(AddLinkToViewIndexName);
 
             foreach (MVCGeneratorXMLEntityTypes C in MVCGeneratorXMLEntityTypess)
             {
